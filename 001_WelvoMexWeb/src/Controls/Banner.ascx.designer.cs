@@ -1,0 +1,7 @@
+namespace WelvoMex.Web.Controls
+{
+    public partial class Banner
+    {
+        protected global::System.Web.UI.WebControls.Literal LoggedInAsText;
+    }
+}
