@@ -5,7 +5,6 @@ using System.Web.Security;
 using System.Web.SessionState;
 using WelvoMex.Web.BusinessLayer;
 using WelvoMex.SharedLibrary;
-using WelvoMex.SharedLibrary.Messages;
 using WelvoMex.Web.Models;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;

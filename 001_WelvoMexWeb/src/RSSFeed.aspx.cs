@@ -13,8 +13,6 @@ using System.Xml;
 using WelvoMex.Web.BusinessLayer;
 using WelvoMex.Web.Models;
 using WelvoMex.SharedLibrary;
-using WelvoMex.SharedLibrary.Security;
-using WelvoMex.SharedLibrary.Messages;
 
 namespace WelvoMex.Web
 {
@@ -127,7 +125,7 @@ namespace WelvoMex.Web
                 // gives a channel with no items.
                 foreach (NewsArticle newsArticle in newsArticles)
                 {
-                    newsCategoryName = News.GetNewsCategory(newsArticle.NewsCategory);
+                    newsCategoryName = WelvoMex.SharedLibrary.News.GetNewsCategory(newsArticle.NewsCategory);
 
                     //Start a new RSS item
                     rssWriter.WriteStartElement("item");

@@ -66,10 +66,7 @@ namespace WelvoMex.Web {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to &lt;!--IE6 Style--&gt;
-        ///&lt;!--[if IE 6]&gt;
-        ///&lt;link href=&quot;../WelvoMexIE6.css&quot; rel=&quot;stylesheet&quot; type=&quot;text/css&quot; /&gt;
-        ///&lt;![endif]--&gt;.
+        ///   Looks up a localized string similar to /WelvoMexIE6.css.
         /// </summary>
         internal static string WelvoMexIE6Style {
             get {
@@ -78,7 +75,7 @@ namespace WelvoMex.Web {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to &lt;link href=&quot;../WelvoMex.css&quot; rel=&quot;stylesheet&quot; type=&quot;text/css&quot; /&gt;.
+        ///   Looks up a localized string similar to /WelvoMex.css.
         /// </summary>
         internal static string WelvoMexStyle {
             get {
@@ -96,7 +93,7 @@ namespace WelvoMex.Web {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to http://microsoft.com/.
+        ///   Looks up a localized string similar to http://GarneNor/WelvoMexWebService/.
         /// </summary>
         internal static string WelvoMexWebService_WebServiceNameSpace {
             get {
@@ -337,7 +334,7 @@ namespace WelvoMex.Web {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to &lt;script src=&quot;../Scripts/{0}&quot; type=&quot;text/javascript&quot;&gt;&lt;/script&gt;.
+        ///   Looks up a localized string similar to &lt;script src=&quot;[JavaScriptSource]&quot; type=&quot;text/javascript&quot;&gt;&lt;/script&gt;.
         /// </summary>
         internal static string JavaScriptLink {
             get {
@@ -346,7 +343,7 @@ namespace WelvoMex.Web {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to &lt;script src=&quot;../Scripts/jquery-ui.min.js&quot; type=&quot;text/javascript&quot;&gt;&lt;/script&gt;.
+        ///   Looks up a localized string similar to /Scripts/jquery-ui.min.js.
         /// </summary>
         internal static string Main_JQueryUIJavaScript {
             get {
@@ -355,7 +352,7 @@ namespace WelvoMex.Web {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to &lt;script src=&quot;../Scripts/WelvoMex.min.js&quot; type=&quot;text/javascript&quot;&gt;&lt;/script&gt;.
+        ///   Looks up a localized string similar to /Scripts/WelvoMex.js.
         /// </summary>
         internal static string Main_MainJavaScriptLink {
             get {
@@ -364,12 +361,7 @@ namespace WelvoMex.Web {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to &lt;%-- Main Height Javascript --%&gt;
-        ///&lt;script language=&apos;javascript&apos; type=&apos;text/javascript&apos;&gt;
-        ///
-        ///	document.write(&apos;&lt;link rel=&quot;stylesheet&quot; type=&quot;text/css&quot; href=&quot;../main-h100.css&quot;&gt;&apos;);
-        ///
-        ///&lt;/script&gt;.
+        ///   Looks up a localized string similar to /Scripts/Main100Height.js.
         /// </summary>
         internal static string Main100Height_MainJavaScript {
             get {
@@ -1077,7 +1069,7 @@ namespace WelvoMex.Web {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Control the toggle states.
+        ///   Looks up a localized string similar to /Scripts/ViewNews.js.
         /// </summary>
         internal static string ViewNews_NewsJavaScript {
             get {

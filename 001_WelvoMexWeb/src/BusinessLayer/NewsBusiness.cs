@@ -143,9 +143,6 @@ namespace WelvoMex.Web.BusinessLayer
             // reported together.
             validationMessage = Utility.GetValidationMessage(validationErrorMessage, validationMessage);
 
-            /* determine if validations were successful */
-            validationMessage = Utility.GetValidationMessage(validationErrorMessage, validationMessage);
-
             /* check for validation error */
             if (!String.IsNullOrEmpty(validationMessage))
             {
@@ -196,9 +193,6 @@ namespace WelvoMex.Web.BusinessLayer
             validationErrorMessage = News.NewsLinkValidate(newsLink);
             validationMessage = Utility.GetValidationMessage(validationErrorMessage, validationMessage);
             validationErrorMessage = News.NewsCategoryValidate(newsCategory);
-            validationMessage = Utility.GetValidationMessage(validationErrorMessage, validationMessage);
-
-            /* determine if validations were successful */
             validationMessage = Utility.GetValidationMessage(validationErrorMessage, validationMessage);
 
             /* check for validation error */
@@ -287,9 +281,6 @@ namespace WelvoMex.Web.BusinessLayer
             validationErrorMessage = News.NewsCategoryValidate(newsCategory);
             validationMessage = Utility.GetValidationMessage(validationErrorMessage, validationMessage);
 
-            /* determine if validations were successful */
-            validationMessage = Utility.GetValidationMessage(validationErrorMessage, validationMessage);
-
             /* check for validation error */
             if (!String.IsNullOrEmpty(validationMessage))
             {
@@ -362,9 +353,6 @@ namespace WelvoMex.Web.BusinessLayer
 
             /* validate input fields */
             validationErrorMessage = News.NewsIdValidate(newsId);
-            validationMessage = Utility.GetValidationMessage(validationErrorMessage, validationMessage);
-
-            /* determine if validations were successful */
             validationMessage = Utility.GetValidationMessage(validationErrorMessage, validationMessage);
 
             /* check for validation error */

@@ -65,8 +65,8 @@ namespace WelvoMex.Web.News
         private void DoPageSetupChores()
         {
             /* set the page title and image */
-            ((Main)Master).SetPageTitleAndImage(WebResources.NewsAddEdit_PageTitle, "News/NewsAddEdit/PageTitle.png");
-            ((Main)Master).SetPageOptions(true, true);
+            ((Main100Height)Master).SetPageTitleAndImage(WebResources.NewsAddEdit_PageTitle, "News/NewsAddEdit/PageTitle.png");
+            ((Main100Height)Master).SetPageOptions(true, true);
 
             /* get the newsId passed in if there was one */
             if (Session["TableId1"] != null && !String.IsNullOrEmpty(Session["TableId1"].ToString()))
@@ -253,25 +253,25 @@ namespace WelvoMex.Web.News
                 else
                 {
                     /* display the info on the form */
-                    NewsIdLabel.Text = PageUtility.GetGeneralPageText(WebResources.NewsDetail_NewsIdLabelText, WebResources.NewsDetail_NewsIdLabelToolTip, GeneralPageTextTypes.LabelText);
+                    NewsIdLabel.Text = PageUtility.GetGeneralPageText(WebResources.NewsDetail_NewsIdLabelText, WebResources.NewsDetail_NewsIdLabelToolTip, GeneralPageTextTypes.LabelForText);
                     NewsIdText.Text = "<br />" + news.NewsId.ToString(CultureInfo.InvariantCulture) + "<br /><br />";
                     TitleText.Text = news.NewsTitle;
                     DateInput.SelectedDate = news.NewsDate;
-                    // The indexes assume CategoryDropDown lists News, Calendar, Question and
-                    // DidYouKnow in that order. Any other category keeps the current selection.
-                    if (news.NewsCategory == NewsCategory.News)
+                    // The indexes assume CategoryDropDown lists CorporateNews, Event, NetworkNews
+                    // and NetworkOutage in that order. Any other category keeps the current selection.
+                    if (news.NewsCategory == NewsCategory.CorporateNews)
                     {
                         CategoryDropDown.SelectedIndex = 0;
                     }
-                    else if (news.NewsCategory == NewsCategory.Calendar)
+                    else if (news.NewsCategory == NewsCategory.Event)
                     {
                         CategoryDropDown.SelectedIndex = 1;
                     }
-                    else if (news.NewsCategory == NewsCategory.Question)
+                    else if (news.NewsCategory == NewsCategory.NetworkNews)
                     {
                         CategoryDropDown.SelectedIndex = 2;
                     }
-                    else if (news.NewsCategory == NewsCategory.DidYouKnow)
+                    else if (news.NewsCategory == NewsCategory.NetworkOutage)
                     {
                         CategoryDropDown.SelectedIndex = 3;
                     }

@@ -11,11 +11,9 @@ using Telerik.Web.UI;
 using WelvoMex.SharedLibrary;
 using WelvoMex.SharedLibrary.Enumerations;
 using WelvoMex.Web.Models;
-using WelvoMex.SharedLibrary.EntityFramework;
 using WelvoMex.Web.BusinessLayer;
 using WelvoMex.Web.WebLibrary;
 using WelvoMex.Web.Controls;
-using WelvoMex.SharedLibrary.Library;
 using WelvoMex.SharedLibrary.ValidationFramework;
 
 #endregion
@@ -103,7 +101,7 @@ namespace WelvoMex.Web.News
                             // Shows the confirmation that NewsAddEdit.aspx left in PageMessage;
                             // this assumes that page always sets PageMessage before coming back
                             // here, and the value is cleared so the message appears only once.
-                            PageValidation.AddValidationMessage(Session["PageMessage"].ToString(), ValidationTypeOption.Confirm);
+                            PageValidation.AddValidationMessage(Session["PageMessage"].ToString(), ValidationTypeOption.Success);
                             Session["PageMessage"] = string.Empty;
                             PageValidation.DisplayValidationMessage();
                         }
@@ -420,7 +418,7 @@ namespace WelvoMex.Web.News
                     if (validatedOk)
                     {
                         PageValidation.ClearValidationMessages();
-                        PageValidation.AddValidationMessage(WebResources.ViewNews_NewsDeleteSuccessful, ValidationTypeOption.Confirm);
+                        PageValidation.AddValidationMessage(WebResources.ViewNews_NewsDeleteSuccessful, ValidationTypeOption.Success);
                         PageValidation.DisplayValidationMessage();
                     }
                     else
@@ -453,7 +451,7 @@ namespace WelvoMex.Web.News
         {
             CustomControlStyles.ChangeAjaxLoadingPanelStyle(PageLoadingPanel);
 
-            NewsGridLabel.Text = PageUtility.GetGeneralPageText(WebResources.ViewNews_NewsLabelTitle, WebResources.ViewNews_NewsLabelToolTip, GeneralPageTextTypes.Label);
+            NewsGridLabel.Text = PageUtility.GetGeneralPageText(WebResources.ViewNews_NewsLabelTitle, WebResources.ViewNews_NewsLabelToolTip, GeneralPageTextTypes.LabelLarge);
 
             CustomControlStyles.ChangeGridStyle(NewsGrid);
 
@@ -527,7 +525,7 @@ namespace WelvoMex.Web.News
             }
             else
             {
-                NewsGridLabel.Text = PageUtility.GetGeneralPageText(WebResources.ViewNews_NewsLabelTitle, WebResources.ViewNews_NewsLabelToolTip, GeneralPageTextTypes.Label);
+                NewsGridLabel.Text = PageUtility.GetGeneralPageText(WebResources.ViewNews_NewsLabelTitle, WebResources.ViewNews_NewsLabelToolTip, GeneralPageTextTypes.LabelLarge);
 
                 // A null list and an empty list are handled the same way: Edit, Delete and the
                 // grid are hidden and a not-found error is shown.

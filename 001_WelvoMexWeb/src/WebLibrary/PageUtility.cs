@@ -73,23 +73,23 @@ namespace WelvoMex.Web.WebLibrary
             // attribute.
             string cssClassToUse = string.Empty;
 
-            if (pageTextType == GeneralPageTextTypes.Normal)
+            if (pageTextType == GeneralPageTextTypes.PageText)
             {
                 cssClassToUse = "PageText";
             }
-            else if (pageTextType == GeneralPageTextTypes.LargeLabel)
+            else if (pageTextType == GeneralPageTextTypes.LabelLarge)
             {
                 cssClassToUse = "LabelLarge";
             }
-            else if (pageTextType == GeneralPageTextTypes.Title)
+            else if (pageTextType == GeneralPageTextTypes.PageTitle)
             {
                 cssClassToUse = "PageTitle";
             }
-            else if (pageTextType == GeneralPageTextTypes.SmallLabel)
+            else if (pageTextType == GeneralPageTextTypes.LabelForText)
             {
                 cssClassToUse = "LabelForText";
             }
-            else if (pageTextType == GeneralPageTextTypes.Detail)
+            else if (pageTextType == GeneralPageTextTypes.DetailText)
             {
                 cssClassToUse = "DetailText";
             }
