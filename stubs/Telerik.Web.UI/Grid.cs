@@ -471,12 +471,6 @@ namespace Telerik.Web.UI
             }
         }
 
-        protected override void AddAttributesToRender(HtmlTextWriter writer)
-        {
-            writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientID);
-            base.AddAttributesToRender(writer);
-        }
-
         protected override void RenderContents(HtmlTextWriter writer)
         {
             writer.AddAttribute(HtmlTextWriterAttribute.Id, MasterTableView.ClientID);
