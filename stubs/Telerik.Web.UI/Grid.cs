@@ -369,7 +369,9 @@ namespace Telerik.Web.UI
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            if (Page.IsPostBack && !_Bound)
+            // A redirected response shows no grid. On Mono, Response.Redirect does not always end
+            // the page, so the binding (and the page's NeedDataSource handler) must not run then.
+            if (Page.IsPostBack && !_Bound && !Page.Response.IsRequestBeingRedirected)
             {
                 Rebind();
             }
