@@ -11,7 +11,6 @@ root="$top/001_WelvoMexWeb/src"
 sql_port=14330
 fastcgi_port=19005
 http_port=8085
-export MONO_IOMAP=all
 
 build() {
     dotnet build WelvoMex.slnx -nologo -v quiet -clp:ErrorsOnly
