@@ -671,7 +671,7 @@ namespace WelvoMex.Web {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to &lt;i&gt;All the fields marked with a red &lt;span class=&quot;required&quot;&gt;*&lt;/span&gt; are required.&lt;/i&gt;.
+        ///   Looks up a localized string similar to &lt;i&gt;All the fields marked with a red &lt;span class=&apos;required&apos;&gt;*&lt;/span&gt; are required.&lt;/i&gt;.
         /// </summary>
         internal static string PageUtility_RequiredFieldInstructionToolTip {
             get {
