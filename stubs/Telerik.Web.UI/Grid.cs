@@ -20,12 +20,6 @@ namespace Telerik.Web.UI
 
     public class GridPageSizeChangedEventArgs : EventArgs
     {
-        public GridPageSizeChangedEventArgs(int newPageSize)
-        {
-            NewPageSize = newPageSize;
-        }
-
-        public int NewPageSize { get; private set; }
     }
 
     public class GridItemEventArgs : EventArgs
@@ -394,7 +388,7 @@ namespace Telerik.Web.UI
                 MasterTableView.PageSize = value;
                 if (PageSizeChanged != null)
                 {
-                    PageSizeChanged(this, new GridPageSizeChangedEventArgs(value));
+                    PageSizeChanged(this, new GridPageSizeChangedEventArgs());
                 }
             }
             DataSource = null;

@@ -272,13 +272,7 @@ namespace Telerik.Web.UI
     {
         public SpellCheckerLanguage(string code, string title)
         {
-            Code = code;
-            Title = title;
         }
-
-        public string Code { get; set; }
-
-        public string Title { get; set; }
     }
 
     public class EditorTool
@@ -365,20 +359,11 @@ namespace Telerik.Web.UI
             string encode = "document.getElementById('" + hiddenId + "').value=encodeURIComponent(this.value);";
             writer.AddAttribute(HtmlTextWriterAttribute.Rows, "8");
             writer.AddAttribute(HtmlTextWriterAttribute.Cols, "60");
-            writer.AddAttribute(HtmlTextWriterAttribute.Tabindex, TabIndex.ToString(CultureInfo.InvariantCulture));
             writer.AddAttribute("oninput", encode);
             writer.AddAttribute(HtmlTextWriterAttribute.Onchange, encode);
             writer.RenderBeginTag(HtmlTextWriterTag.Textarea);
             writer.WriteEncodedText(Content ?? string.Empty);
             writer.RenderEndTag();
-        }
-
-        protected override void AddAttributesToRender(HtmlTextWriter writer)
-        {
-            short tabIndex = TabIndex;
-            TabIndex = 0;
-            base.AddAttributesToRender(writer);
-            TabIndex = tabIndex;
         }
 
         public bool LoadPostData(string postDataKey, System.Collections.Specialized.NameValueCollection postCollection)
