@@ -75,8 +75,7 @@ namespace Telerik.Web.UI
         }
     }
 
-    [System.Flags]
-    public enum WindowBehaviors { None = 0, Resize = 1, Minimize = 2, Close = 4, Pin = 8, Maximize = 16, Move = 32, Reload = 64, Default = 127 }
+    public enum WindowBehaviors { Move }
 
     public class RadWindow : WebControl
     {

@@ -12,7 +12,7 @@ using System.Web.UI.WebControls;
 
 namespace Telerik.Web.UI
 {
-    public enum GridChildLoadMode { ServerBind, ServerOnDemand, Client, Conditional }
+    public enum GridChildLoadMode { ServerOnDemand }
 
     public class GridNeedDataSourceEventArgs : EventArgs
     {

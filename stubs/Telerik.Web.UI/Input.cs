@@ -10,7 +10,7 @@ using System.Web.UI.WebControls;
 
 namespace Telerik.Web.UI
 {
-    public enum SelectionOnFocus { None, CaretToBeginning, CaretToEnd, SelectAll }
+    public enum SelectionOnFocus { None, SelectAll }
 
     public enum InputMode { SingleLine, MultiLine, Password }
 
@@ -263,10 +263,9 @@ namespace Telerik.Web.UI
         }
     }
 
-    public enum EditorContentAreaMode { Iframe, Div }
+    public enum EditorContentAreaMode { Div }
 
-    [Flags]
-    public enum EditModes { Design = 1, Html = 2, Preview = 4, All = 7 }
+    public enum EditModes { Design }
 
     public class SpellCheckerLanguage
     {
