@@ -99,7 +99,7 @@ namespace WelvoMex.Tests
                 Assert.StartsWith("Success: The general news was successfully created.", Message(grid));
                 NewsArticle stored = NewsBusiness.GetAllNews().Single(n => n.NewsTitle == title);
                 Assert.Contains("<td title=\"Network outage news\">Outage</td>", Row(grid, stored.NewsId));
-                Assert.Equal("<b>Down</b> & out", stored.NewsText);
+                Assert.Equal("<b>Down</b> &amp; out", stored.NewsText);
                 Assert.False(stored.Secured);
             }
         }

@@ -349,9 +349,9 @@ namespace WelvoMex.Web.News
             string newsTitle = TitleText.Text.Trim();
             string newsLink = LinkText.Text.Trim();
             string newsRSSText = FeedText.Text.Trim();
-            // The editor content is HTML-decoded before validation and storage, so entities such
-            // as &amp; are saved as plain characters.
-            string newsText = HttpUtility.HtmlDecode(AlertText.Content.Trim());
+            // The editor content is HTML and is validated and stored as it is, so entities such
+            // as &amp; and &lt; stay encoded.
+            string newsText = AlertText.Content.Trim();
             DateTime? newsDate = DateInput.SelectedDate;
             // The dropdown values must be a parseable integer and parseable booleans. Otherwise
             // Convert throws before any validation runs.
