@@ -47,6 +47,8 @@ case "${1:-}" in
         wait
         ;;
     test)
+        # The tests run the program away from UTC, so that local time and UTC differ.
+        export TZ=America/Chicago
         build
         start
         dotnet test tests/WelvoMex.Tests --no-build -nologo

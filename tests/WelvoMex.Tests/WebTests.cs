@@ -168,11 +168,13 @@ namespace WelvoMex.Tests
             using (Browser browser = new Browser())
             {
                 browser.Get(ViewNews);
-                browser.Post("__EVENTTARGET", ToolBar + "AddButton");
+                // The form shows UTC, whatever the server's time zone (the tests run it away from UTC).
+                DateTime prefilled = DateTime.Parse(Field(browser.Post("__EVENTTARGET", ToolBar + "AddButton"), "DateInput"), CultureInfo.InvariantCulture);
+                Assert.InRange(prefilled, DateTime.UtcNow.AddMinutes(-2), DateTime.UtcNow.AddMinutes(1));
                 string form = browser.Post("__EVENTTARGET", Form + "GetDateButton", Form + "DateInput", "");
                 Assert.Equal("/News/NewsAddEdit.aspx", browser.Path);
                 DateTime filled = DateTime.Parse(Field(form, "DateInput"), CultureInfo.InvariantCulture);
-                Assert.InRange(filled, DateTime.Now.AddMinutes(-2), DateTime.Now.AddMinutes(1));
+                Assert.InRange(filled, DateTime.UtcNow.AddMinutes(-2), DateTime.UtcNow.AddMinutes(1));
             }
         }
 

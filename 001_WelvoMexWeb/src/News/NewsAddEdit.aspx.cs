@@ -331,11 +331,11 @@ namespace WelvoMex.Web.News
                     TimeSpan utcOffset = new TimeSpan();
                     DateTime dateTime = new DateTime();
 
-                    // The offset is added to local time. For example, 10:00 local at UTC-5 becomes
-                    // 05:00.
+                    // The offset is subtracted from local time to give UTC. For example, 10:00 local
+                    // at UTC-5 becomes 15:00.
                     utcOffset = zone.GetUtcOffset(DateTime.Now);
                     dateTime = DateTime.Now;
-                    dateTime = dateTime.Add(utcOffset);
+                    dateTime = dateTime.Subtract(utcOffset);
                     DateInput.SelectedDate = dateTime;
                 }
             }
@@ -469,7 +469,7 @@ namespace WelvoMex.Web.News
             // same value.
             utcOffset = zone.GetUtcOffset(DateTime.Now);
             dateTime = DateTime.Now;
-            dateTime = dateTime.Add(utcOffset);
+            dateTime = dateTime.Subtract(utcOffset);
             DateInput.SelectedDate = dateTime;
         }
     }
