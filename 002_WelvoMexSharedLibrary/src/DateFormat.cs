@@ -67,7 +67,7 @@ namespace WelvoMex.SharedLibrary
          if (dateInput.HasValue)
          {
             //Adds the date time in the human readable format.
-            dateString = dateInput.Value.ToString("MMMM d, yyyy h:m tt", CultureInfo.InvariantCulture);
+            dateString = dateInput.Value.ToString("MMMM d, yyyy h:mm tt", CultureInfo.InvariantCulture);
          }
 
          return dateString;
@@ -82,7 +82,7 @@ namespace WelvoMex.SharedLibrary
       {
          // The same pattern as ConvertDateTimeToStandardFormat, exposed so callers can parse or
          // format with identical text.
-         return "MMMM d, yyyy h:m tt";
+         return "MMMM d, yyyy h:mm tt";
       }
 
       /// <summary>

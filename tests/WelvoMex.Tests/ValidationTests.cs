@@ -69,7 +69,7 @@ namespace WelvoMex.Tests
         {
             DateTime date = new DateTime(2010, 1, 1, 10, 0, 0);
             Assert.Equal("Fri, 01 Jan 2010 10:00:00 GMT", DateFormat.ConvertDateTimeToRSSFormat(date));
-            Assert.Equal("January 1, 2010 10:0 AM", DateFormat.ConvertDateTimeToStandardFormat(date));
+            Assert.Equal("January 1, 2010 10:00 AM", DateFormat.ConvertDateTimeToStandardFormat(date));
             Assert.Equal("", DateFormat.ConvertDateTimeToRSSFormat(null));
             Assert.Equal("&lt;b&gt;Alert&lt;/b&gt;|", Isolated.Run(() => EncodeText.EncodeHtmlText("<b>Alert</b>") + "|" + EncodeText.EncodeHtmlText(null)));
             Assert.Equal("Network Outage", WelvoMex.SharedLibrary.News.GetNewsCategory(NewsCategory.NetworkOutage));

@@ -69,7 +69,7 @@ namespace WelvoMex.Tests
 
                 NewsArticle article = DataTests.Insert("Grid article", new DateTime(2026, 2, 3, 4, 5, 0), false, true);
                 string row = Row(browser.Get(ViewNews), article.NewsId);
-                Assert.Contains("<td>Grid article</td><td>February 3, 2026 4:5 AM</td><td title=\"Event news\">Event</td>", row);
+                Assert.Contains("<td>Grid article</td><td>February 3, 2026 4:05 AM</td><td title=\"Event news\">Event</td>", row);
                 Assert.Matches("title=\"The news article is secured[^\"]*\" align=\"center\"><img src=\"[^\"]*/Images/CommonImages/Yes.png\"", row);
                 Assert.Matches("title=\"The news article is not active.\" align=\"center\"><img src=\"[^\"]*/Images/CommonImages/No.png\"", row);
                 Assert.Contains("ShowDetailsForm(&#39;" + article.NewsId + "&#39;)", row);
@@ -260,7 +260,7 @@ namespace WelvoMex.Tests
             Assert.Equal(new[] { "Service older" }, titles(CallService("GetPreviousNews", "<validationKey>" + Key + "</validationKey>", out status)));
             XElement article = CallService("GetNewsArticle", "<validationKey>" + Key + "</validationKey><newsId>" + older.NewsId + "</newsId>", out status);
             Assert.Equal(HttpStatusCode.OK, status);
-            Assert.Equal("April 1, 2026 12:0 AM", (string)article.Descendants("NewsDate").Single());
+            Assert.Equal("April 1, 2026 12:00 AM", (string)article.Descendants("NewsDate").Single());
 
             XElement wrongKey = CallService("GetLatestNews", "<validationKey>wrong</validationKey>", out status);
             Assert.Equal(HttpStatusCode.InternalServerError, status);
