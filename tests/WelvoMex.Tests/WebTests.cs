@@ -11,6 +11,7 @@ using System.Xml.Linq;
 using WelvoMex.SharedLibrary.Enumerations;
 using WelvoMex.Web.BusinessLayer;
 using WelvoMex.Web.Models;
+using WelvoMex.Web.News;
 using WelvoMex.Web.WebServices;
 using Xunit;
 
@@ -66,6 +67,8 @@ namespace WelvoMex.Tests
                 Assert.Equal("Error: News was not found.  Click the Add News button to create a new news article.", Message(empty));
                 Assert.DoesNotContain("EditButton", empty);
                 Assert.DoesNotContain("rgMasterTable", empty);
+                // With no rows the details template never built a link, and it is disposed as it is.
+                new NewsDetailColumnTemplate().Dispose();
 
                 NewsArticle article = DataTests.Insert("Grid article", new DateTime(2026, 2, 3, 4, 5, 0), false, true);
                 string row = Row(browser.Get(ViewNews), article.NewsId);

@@ -65,7 +65,7 @@ namespace WelvoMex.Web.News
 
         protected virtual void Dispose(bool disposing)
         {
-            if (disposing)
+            if (disposing && _DetailLink != null)
             {
                 // Disposes only the last link created by InstantiateIn.
                 _DetailLink.Dispose();
