@@ -108,7 +108,7 @@ namespace WelvoMex.Web
             xmlWriter.WriteElementString("copyright", AssemblyCopyright);
 
             xmlWriter.WriteStartElement("atom:link");
-            xmlWriter.WriteAttributeString("href", SecureBase.GetSecureBase() + "/RSSFeed.aspx");
+            xmlWriter.WriteAttributeString("href", SecureBase.GetSecureBase() + "/PrivateRSSFeed.aspx");
             xmlWriter.WriteAttributeString("rel", "self");
             xmlWriter.WriteAttributeString("type", "application/rss+xml");
             xmlWriter.WriteEndElement();

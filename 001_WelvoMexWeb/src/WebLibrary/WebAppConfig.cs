@@ -43,9 +43,9 @@ namespace WelvoMex.Web.WebLibrary
         {
             get
             {
-                // A blank value counts as false. Any other value must be "True" or "False", or
-                // Convert throws FormatException.
-                if (String.IsNullOrEmpty(ConfigurationManager.AppSettings["UseWebService"].ToString().Trim()))
+                // A missing or blank value counts as false. Any other value must be "True" or
+                // "False", or Convert throws FormatException.
+                if (String.IsNullOrEmpty((ConfigurationManager.AppSettings["UseWebService"] ?? String.Empty).Trim()))
                 { return false; }
                 else { return Convert.ToBoolean(ConfigurationManager.AppSettings["UseWebService"].ToString(), CultureInfo.InvariantCulture); }
             }
