@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Threading;
-using System.Web;
 using System.Web.UI.WebControls;
 using Telerik.Web.UI;
 using WelvoMex.Web.WebLibrary;
