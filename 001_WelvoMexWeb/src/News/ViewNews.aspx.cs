@@ -284,52 +284,52 @@ namespace WelvoMex.Web.News
                 GridDataItem item = e.Item as GridDataItem;
 
                 //use hidden "Active" check box to display image in "Active" image column
-                CheckBox active = ((TableCell)((item))["Active"]).Controls[0] as CheckBox;
+                CheckBox active = item["Active"].Controls[0] as CheckBox;
                 if (active.Checked)
                 {
-                    (((TableCell)((item))["ActiveImage"]).Controls[0] as System.Web.UI.WebControls.Image).ImageUrl = SecureBase.GetSecureBase() + "/Images/CommonImages/Yes.png";
-                    ((TableCell)((item))["ActiveImage"]).ToolTip = WebResources.ViewNews_ActiveToolTip;
+                    (item["ActiveImage"].Controls[0] as System.Web.UI.WebControls.Image).ImageUrl = SecureBase.GetSecureBase() + "/Images/CommonImages/Yes.png";
+                    item["ActiveImage"].ToolTip = WebResources.ViewNews_ActiveToolTip;
                 }
                 else
                 {
-                    (((TableCell)((item))["ActiveImage"]).Controls[0] as System.Web.UI.WebControls.Image).ImageUrl = SecureBase.GetSecureBase() + "/Images/CommonImages/No.png";
-                    ((TableCell)((item))["ActiveImage"]).ToolTip = WebResources.ViewNews_NotActiveToolTip;
+                    (item["ActiveImage"].Controls[0] as System.Web.UI.WebControls.Image).ImageUrl = SecureBase.GetSecureBase() + "/Images/CommonImages/No.png";
+                    item["ActiveImage"].ToolTip = WebResources.ViewNews_NotActiveToolTip;
                 }
 
                 //use hidden "Secured" check box to display image in "Secured" image column
-                CheckBox secured = ((TableCell)((item))["Secured"]).Controls[0] as CheckBox;
+                CheckBox secured = item["Secured"].Controls[0] as CheckBox;
                 if (secured.Checked)
                 {
-                    (((TableCell)((item))["SecuredImage"]).Controls[0] as System.Web.UI.WebControls.Image).ImageUrl = SecureBase.GetSecureBase() + "/Images/CommonImages/Yes.png";
-                    ((TableCell)((item))["SecuredImage"]).ToolTip = WebResources.ViewNews_PrivateAlertToolTip;
+                    (item["SecuredImage"].Controls[0] as System.Web.UI.WebControls.Image).ImageUrl = SecureBase.GetSecureBase() + "/Images/CommonImages/Yes.png";
+                    item["SecuredImage"].ToolTip = WebResources.ViewNews_PrivateAlertToolTip;
                 }
                 else
                 {
-                    (((TableCell)((item))["SecuredImage"]).Controls[0] as System.Web.UI.WebControls.Image).ImageUrl = SecureBase.GetSecureBase() + "/Images/CommonImages/No.png";
-                    ((TableCell)((item))["SecuredImage"]).ToolTip = WebResources.ViewNews_PublicAlertToolTip;
+                    (item["SecuredImage"].Controls[0] as System.Web.UI.WebControls.Image).ImageUrl = SecureBase.GetSecureBase() + "/Images/CommonImages/No.png";
+                    item["SecuredImage"].ToolTip = WebResources.ViewNews_PublicAlertToolTip;
                 }
 
                 // Compares the rendered enum name; any other category leaves NewsCategoryText
                 // empty.
-                if (((TableCell)((item))["NewsCategory"]).Text == "CorporateNews")
+                if (item["NewsCategory"].Text == "CorporateNews")
                 {
-                    ((TableCell)((item))["NewsCategoryText"]).Text = WebResources.ViewNews_CorporateNewsText;
-                    ((TableCell)((item))["NewsCategoryText"]).ToolTip = WebResources.ViewNews_CorporateNewsToolTip;
+                    item["NewsCategoryText"].Text = WebResources.ViewNews_CorporateNewsText;
+                    item["NewsCategoryText"].ToolTip = WebResources.ViewNews_CorporateNewsToolTip;
                 }
-                else if (((TableCell)((item))["NewsCategory"]).Text == "Event")
+                else if (item["NewsCategory"].Text == "Event")
                 {
-                    ((TableCell)((item))["NewsCategoryText"]).Text = WebResources.ViewNews_EventText;
-                    ((TableCell)((item))["NewsCategoryText"]).ToolTip = WebResources.ViewNews_EventToolTip;
+                    item["NewsCategoryText"].Text = WebResources.ViewNews_EventText;
+                    item["NewsCategoryText"].ToolTip = WebResources.ViewNews_EventToolTip;
                 }
-                else if (((TableCell)((item))["NewsCategory"]).Text == "NetworkNews")
+                else if (item["NewsCategory"].Text == "NetworkNews")
                 {
-                    ((TableCell)((item))["NewsCategoryText"]).Text = WebResources.ViewNews_NetworkNewsText;
-                    ((TableCell)((item))["NewsCategoryText"]).ToolTip = WebResources.ViewNews_NetworkNewsToolTip;
+                    item["NewsCategoryText"].Text = WebResources.ViewNews_NetworkNewsText;
+                    item["NewsCategoryText"].ToolTip = WebResources.ViewNews_NetworkNewsToolTip;
                 }
-                else if (((TableCell)((item))["NewsCategory"]).Text == "NetworkOutage")
+                else if (item["NewsCategory"].Text == "NetworkOutage")
                 {
-                    ((TableCell)((item))["NewsCategoryText"]).Text = WebResources.ViewNews_NetworkOutageText;
-                    ((TableCell)((item))["NewsCategoryText"]).ToolTip = WebResources.ViewNews_NetworkOutageToolTip;
+                    item["NewsCategoryText"].Text = WebResources.ViewNews_NetworkOutageText;
+                    item["NewsCategoryText"].ToolTip = WebResources.ViewNews_NetworkOutageToolTip;
                 }
             }
             else if (e.Item is GridPagerItem)
