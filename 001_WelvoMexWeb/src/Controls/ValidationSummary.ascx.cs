@@ -130,10 +130,10 @@ namespace WelvoMex.Web.Controls
                 // Split keeps empty segments, so "a||b" or a trailing pipe adds an empty error
                 // entry, unlike AddValidationMessage, which skips empty text. GetUpperBound(0) is
                 // Length - 1, so "<=" visits every segment; "a|b" adds two messages.
-                for (int _ValidationMessages = 0; _ValidationMessages <= validationMessagesArray.GetUpperBound(0); _ValidationMessages++)
+                for (int messageIndex = 0; messageIndex <= validationMessagesArray.GetUpperBound(0); messageIndex++)
                 {
                     // Create the new page validation
-                    pageValidation = new ValidationMessage(validationMessagesArray[_ValidationMessages], ValidationTypeOption.Error);
+                    pageValidation = new ValidationMessage(validationMessagesArray[messageIndex], ValidationTypeOption.Error);
 
                     // Add the page validation to the validation list
                     _ValidationMessageList.Add(pageValidation);
@@ -161,10 +161,10 @@ namespace WelvoMex.Web.Controls
                 validationMessagesArray = validationMessages.Split('|');
                 // Empty segments are kept, so "a||b" adds an empty success entry. GetUpperBound(0)
                 // is Length - 1, so "<=" covers every segment.
-                for (int _ValidationMessages = 0; _ValidationMessages <= validationMessagesArray.GetUpperBound(0); _ValidationMessages++)
+                for (int messageIndex = 0; messageIndex <= validationMessagesArray.GetUpperBound(0); messageIndex++)
                 {
                     // Create the new page validation
-                    pageValidation = new ValidationMessage(validationMessagesArray[_ValidationMessages], ValidationTypeOption.Success);
+                    pageValidation = new ValidationMessage(validationMessagesArray[messageIndex], ValidationTypeOption.Success);
 
                     // Add the page validation to the validation list
                     _ValidationMessageList.Add(pageValidation);
@@ -192,10 +192,10 @@ namespace WelvoMex.Web.Controls
                 validationMessagesArray = validationMessages.Split('|');
                 // Empty segments are kept, so "a||b" adds an empty standard entry.
                 // GetUpperBound(0) is Length - 1, so "<=" covers every segment.
-                for (int _ValidationMessages = 0; _ValidationMessages <= validationMessagesArray.GetUpperBound(0); _ValidationMessages++)
+                for (int messageIndex = 0; messageIndex <= validationMessagesArray.GetUpperBound(0); messageIndex++)
                 {
                     // Create the new page validation
-                    pageValidation = new ValidationMessage(validationMessagesArray[_ValidationMessages], ValidationTypeOption.Standard);
+                    pageValidation = new ValidationMessage(validationMessagesArray[messageIndex], ValidationTypeOption.Standard);
 
                     // Add the page validation to the validation list
                     _ValidationMessageList.Add(pageValidation);
