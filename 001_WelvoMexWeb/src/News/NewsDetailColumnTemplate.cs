@@ -54,13 +54,13 @@ namespace WelvoMex.Web.News
         /// </summary>
         protected void DetailLinkDataBinding(object sender, EventArgs e)
         {
-            HyperLink sender2 = (HyperLink) sender;
-            GridDataItem dataItem = (GridDataItem)sender2.NamingContainer;
+            HyperLink detailLink = (HyperLink) sender;
+            GridDataItem dataItem = (GridDataItem)detailLink.NamingContainer;
             NewsArticle currentNewsArticle = (NewsArticle)dataItem.DataItem; 
             // The "#" target keeps the browser from navigating, and the onclick returns the
             // ShowDetailsForm result, so the script opens the details form.
-            sender2.NavigateUrl = "#";
-            sender2.Attributes["onclick"] = "return ShowDetailsForm('" + currentNewsArticle.NewsId + "');";
+            detailLink.NavigateUrl = "#";
+            detailLink.Attributes["onclick"] = "return ShowDetailsForm('" + currentNewsArticle.NewsId + "');";
         }
 
         protected virtual void Dispose(bool disposing)
