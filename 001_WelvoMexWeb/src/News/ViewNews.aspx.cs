@@ -500,10 +500,10 @@ namespace WelvoMex.Web.News
             ScriptFileManager.AddScriptFile(Page.Header.Controls, Page.AppRelativeVirtualPath, newsJavaScript);
 
             //Change AJAX client-side events
-            RadAjaxManager radAjaxManager1 = RadAjaxManager.GetCurrent(Page);
+            RadAjaxManager ajaxManager = RadAjaxManager.GetCurrent(Page);
             // These client handler names must match functions in the script file added above.
-            radAjaxManager1.ClientEvents.OnRequestStart = "ViewNewsOnAjaxRequestStart";
-            radAjaxManager1.ClientEvents.OnResponseEnd = "ViewNewsOnAjaxResponseEnd";
+            ajaxManager.ClientEvents.OnRequestStart = "ViewNewsOnAjaxRequestStart";
+            ajaxManager.ClientEvents.OnResponseEnd = "ViewNewsOnAjaxResponseEnd";
         }
 
         /// <summary>
