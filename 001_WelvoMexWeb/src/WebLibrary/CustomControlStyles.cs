@@ -452,84 +452,84 @@ namespace WelvoMex.Web.WebLibrary
             EditorToolGroup baseToolGroup = new EditorToolGroup();
             editorInput.Tools.Add(baseToolGroup);
 
-            EditorTool editorTool1 = new EditorTool();
-            editorTool1.Name = "Bold";
-            editorTool1.ShortCut = "CTRL+B";
-            baseToolGroup.Tools.Add(editorTool1);
-            EditorTool editorTool2 = new EditorTool();
-            editorTool2.Name = "Italic";
-            editorTool2.ShortCut = "CTRL+I";
-            baseToolGroup.Tools.Add(editorTool2);
-            EditorTool editorTool3 = new EditorTool();
-            editorTool3.Name = "Underline";
-            editorTool3.ShortCut = "CTRL+U";
-            baseToolGroup.Tools.Add(editorTool3);
-            EditorTool editorTool4 = new EditorTool();
-            editorTool4.Name = "StrikeThrough";
-            baseToolGroup.Tools.Add(editorTool4);
-            EditorTool editorTool5 = new EditorTool();
-            editorTool5.Name = "ConvertToUpper";
-            baseToolGroup.Tools.Add(editorTool5);
-            EditorTool editorTool6 = new EditorTool();
-            editorTool6.Name = "ConvertToLower";
-            baseToolGroup.Tools.Add(editorTool6);
+            EditorTool boldTool = new EditorTool();
+            boldTool.Name = "Bold";
+            boldTool.ShortCut = "CTRL+B";
+            baseToolGroup.Tools.Add(boldTool);
+            EditorTool italicTool = new EditorTool();
+            italicTool.Name = "Italic";
+            italicTool.ShortCut = "CTRL+I";
+            baseToolGroup.Tools.Add(italicTool);
+            EditorTool underlineTool = new EditorTool();
+            underlineTool.Name = "Underline";
+            underlineTool.ShortCut = "CTRL+U";
+            baseToolGroup.Tools.Add(underlineTool);
+            EditorTool strikeThroughTool = new EditorTool();
+            strikeThroughTool.Name = "StrikeThrough";
+            baseToolGroup.Tools.Add(strikeThroughTool);
+            EditorTool convertToUpperTool = new EditorTool();
+            convertToUpperTool.Name = "ConvertToUpper";
+            baseToolGroup.Tools.Add(convertToUpperTool);
+            EditorTool convertToLowerTool = new EditorTool();
+            convertToLowerTool.Name = "ConvertToLower";
+            baseToolGroup.Tools.Add(convertToLowerTool);
 
             baseToolGroup.Tools.Add(new EditorSeparator());
-            EditorTool editorTool7 = new EditorTool();
-            editorTool7.Name = "ForeColor";
-            baseToolGroup.Tools.Add(editorTool7);
+            EditorTool foreColorTool = new EditorTool();
+            foreColorTool.Name = "ForeColor";
+            baseToolGroup.Tools.Add(foreColorTool);
             baseToolGroup.Tools.Add(new EditorSeparator());
 
-            EditorTool editorTool8 = new EditorTool();
-            editorTool8.Name = "StripAll";
-            baseToolGroup.Tools.Add(editorTool8);
+            EditorTool stripAllTool = new EditorTool();
+            stripAllTool.Name = "StripAll";
+            baseToolGroup.Tools.Add(stripAllTool);
 
             //Extended Tools Set
             EditorToolGroup extendedToolGroup = new EditorToolGroup();
             editorInput.Tools.Add(extendedToolGroup);
 
-            EditorTool editorTool9 = new EditorTool();
-            editorTool9.Name = "AjaxSpellCheck";
-            extendedToolGroup.Tools.Add(editorTool9);
-            EditorTool editorTool10 = new EditorTool();
-            editorTool10.Name = "FindAndReplace";
-            editorTool10.ShortCut = "CTRL+F";
-            extendedToolGroup.Tools.Add(editorTool10);
+            EditorTool ajaxSpellCheckTool = new EditorTool();
+            ajaxSpellCheckTool.Name = "AjaxSpellCheck";
+            extendedToolGroup.Tools.Add(ajaxSpellCheckTool);
+            EditorTool findAndReplaceTool = new EditorTool();
+            findAndReplaceTool.Name = "FindAndReplace";
+            findAndReplaceTool.ShortCut = "CTRL+F";
+            extendedToolGroup.Tools.Add(findAndReplaceTool);
 
             extendedToolGroup.Tools.Add(new EditorSeparator());
-            EditorTool editorTool11 = new EditorTool();
-            editorTool11.Name = "Cut";
-            editorTool11.ShortCut = "CTRL+X";
-            extendedToolGroup.Tools.Add(editorTool11);
-            EditorTool editorTool12 = new EditorTool();
-            editorTool12.Name = "Copy";
-            editorTool12.ShortCut = "CTRL+C";
-            extendedToolGroup.Tools.Add(editorTool12);
-            EditorTool editorTool13 = new EditorTool();
-            editorTool13.Name = "Paste";
-            editorTool13.ShortCut = "CTRL+V";
-            extendedToolGroup.Tools.Add(editorTool13);
+            EditorTool cutTool = new EditorTool();
+            cutTool.Name = "Cut";
+            cutTool.ShortCut = "CTRL+X";
+            extendedToolGroup.Tools.Add(cutTool);
+            EditorTool copyTool = new EditorTool();
+            copyTool.Name = "Copy";
+            copyTool.ShortCut = "CTRL+C";
+            extendedToolGroup.Tools.Add(copyTool);
+            EditorTool pasteTool = new EditorTool();
+            pasteTool.Name = "Paste";
+            pasteTool.ShortCut = "CTRL+V";
+            extendedToolGroup.Tools.Add(pasteTool);
 
             extendedToolGroup.Tools.Add(new EditorSeparator());
-            EditorTool editorTool14 = new EditorTool();
-            editorTool14.Name = "Undo";
-            editorTool14.ShortCut = "CTRL+Z";
-            extendedToolGroup.Tools.Add(editorTool14);
-            EditorTool editorTool15 = new EditorTool();
-            editorTool15.Name = "Redo";
-            editorTool15.ShortCut = "CTRL+Y";
-            extendedToolGroup.Tools.Add(editorTool15);
+            EditorTool undoTool = new EditorTool();
+            undoTool.Name = "Undo";
+            undoTool.ShortCut = "CTRL+Z";
+            extendedToolGroup.Tools.Add(undoTool);
+            EditorTool redoTool = new EditorTool();
+            redoTool.Name = "Redo";
+            redoTool.ShortCut = "CTRL+Y";
+            extendedToolGroup.Tools.Add(redoTool);
 
             //Other tools set. This includes the date and time buttons
             EditorToolGroup otherToolGroup = new EditorToolGroup();
             editorInput.Tools.Add(otherToolGroup);
 
-            EditorTool editorTool17 = new EditorTool();
-            editorTool17.Name = "InsertDate";
-            otherToolGroup.Tools.Add(editorTool17);
-            EditorTool editorTool18 = new EditorTool();
-            editorTool18.Name = "InsertTime";
-            otherToolGroup.Tools.Add(editorTool18);
+            EditorTool insertDateTool = new EditorTool();
+            insertDateTool.Name = "InsertDate";
+            otherToolGroup.Tools.Add(insertDateTool);
+            EditorTool insertTimeTool = new EditorTool();
+            insertTimeTool.Name = "InsertTime";
+            otherToolGroup.Tools.Add(insertTimeTool);
 
             // Removes all the default modules
             editorInput.Modules.Clear();
