@@ -11,7 +11,7 @@ using Xunit;
 namespace WelvoMex.Tests
 {
     /// <summary>
-    /// The data jobs through NewsBusiness and NewsData, against the SQL Server stand-in.
+    /// Reading, adding, editing and deleting articles through NewsBusiness and NewsData, against the SQL Server stand-in.
     /// </summary>
     public class DataTests
     {

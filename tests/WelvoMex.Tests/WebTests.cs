@@ -18,7 +18,7 @@ using Xunit;
 namespace WelvoMex.Tests
 {
     /// <summary>
-    /// The jobs of the running program, over HTTP as a browser or SOAP client uses them.
+    /// The running program, used over HTTP as a browser or SOAP client uses it.
     /// </summary>
     public class WebTests
     {
