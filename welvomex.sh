@@ -30,7 +30,7 @@ start() {
     trap 'exit 130' INT TERM
     # The first request compiles the pages; wait until the grid page answers.
     for _ in $(seq 1 120); do
-        if curl -s -o /dev/null "http://127.0.0.1:$http_port/News/ViewNews.aspx"; then
+        if curl -sf -o /dev/null "http://127.0.0.1:$http_port/News/ViewNews.aspx"; then
             return 0
         fi
         sleep 1
